@@ -1,0 +1,79 @@
+using UnityEngine;
+using GoogleMobileAds;
+using GoogleMobileAds.Api;
+
+
+
+public class AdsManager : MonoBehaviour
+{
+	InterstitialAd interstitial;
+	BannerView bannerView;
+
+	string adMobBannerID = "ca-app-pub-XXXXXXXXXXXXXXXX/XXXXXXXXXX";
+	string adMobInterstitialID = "ca-app-pub-XXXXXXXXXXXXXXXX/YYYYYYYYYY";
+
+	public static AdsManager Instance { get; set;}
+
+
+	void Awake()
+	{
+		// Any later AdsManager replaces this reference when its own Awake runs.
+		Instance = this;
+	}
+
+/*************/
+//admob
+/*************/
+	public void DestroyBanner()
+	{
+		// The banner exists only after ShowAdMobBaner, so calling this earlier does nothing.
+		if (bannerView != null)
+		{
+			bannerView.Destroy ();
+		}
+	}
+	public void ShowAdMobBaner()
+	{
+		RequestBanner ();
+		Debug.Log ("banner is working");
+	}
+	public void LoadAdMobIntertitial()
+	{
+		RequestInterstitial ();
+		Debug.Log ("interstitial is working");
+	}
+
+	private void RequestBanner()
+	{
+		string adUnitId = adMobBannerID;
+		// Create a 320x50 banner at the top of the screen.
+		this.bannerView = new BannerView(adUnitId, AdSize.Banner, AdPosition.Top);
+		// Create an empty ad request.
+		AdRequest request = new AdRequest.Builder().Build();
+		// Load the banner with the request.
+		this.bannerView.LoadAd(request);
+	}
+
+	private void RequestInterstitial()
+	{
+		string adUnitId = adMobInterstitialID;
+		// Initialize an InterstitialAd.
+		this.interstitial = new InterstitialAd(adUnitId);
+		// Create an empty ad request.
+		AdRequest request = new AdRequest.Builder().Build();
+		// Load the interstitial with the request.
+		this.interstitial.LoadAd(request);
+	}
+
+
+
+
+	public void showAdmobInterstitial()
+	{
+		// LoadAdMobIntertitial must be called first; until then interstitial is null and this
+		// throws.
+		interstitial.Show ();
+	}
+
+
+}
