@@ -88,6 +88,7 @@ public static class Program {
 			case "level": Level (int.Parse (w[1]), int.Parse (w[2]), float.Parse (w[3])); break;
 			case "play": menu?.Play (); break;
 			case "more": menu?.More (); break;
+			case "unbanner": Find<AdsManager> ()?.DestroyBanner (); break;
 			case "exit":
 				menu?.Exit (w[1]);
 				gm?.ExitDialog (w[1]);

@@ -118,7 +118,7 @@ namespace UnityEngine {
 
 	public static class Application {
 		public static int loadedLevel;
-		// The index or name that was last asked for, the URL opened, and whether Quit was called.
+		// What was last loaded, opened or quit.
 		public static string requested, openedURL;
 		public static bool quit;
 

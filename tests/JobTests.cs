@@ -174,11 +174,12 @@ public class JobTests {
 		Advertisement.ready = true;
 		gm.VideoAds ();
 		gm.VideoAds ();
-		Assert.Equal ((shown + 1, videos + 1), (InterstitialAd.shown, Advertisement.shown));
+		gm.VideoAds ();
+		Assert.Equal ((shown + 2, videos + 1), (InterstitialAd.shown, Advertisement.shown));
 		Advertisement.ready = false;
 		gm.VideoAds ();
 		gm.VideoAds ();
-		Assert.Equal ((shown + 3, videos + 1), (InterstitialAd.shown, Advertisement.shown));
+		Assert.Equal ((shown + 4, videos + 1), (InterstitialAd.shown, Advertisement.shown));
 	}
 
 	[Fact]
