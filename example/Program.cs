@@ -1,5 +1,4 @@
-// The example host does the engine's part: builds and starts scenes, and turns each typed
-// line into a press or a drive.
+// The example host: builds and starts scenes, and turns each typed line into a press.
 using System;
 using System.Linq;
 using UnityEngine;

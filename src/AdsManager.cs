@@ -6,8 +6,8 @@ using GoogleMobileAds.Api;
 
 public class AdsManager : MonoBehaviour
 {
-	InterstitialAd interstitial;
-	BannerView bannerView;
+	static InterstitialAd interstitial;
+	static BannerView bannerView;
 
 	string adMobBannerID = "ca-app-pub-XXXXXXXXXXXXXXXX/XXXXXXXXXX";
 	string adMobInterstitialID = "ca-app-pub-XXXXXXXXXXXXXXXX/YYYYYYYYYY";
@@ -45,24 +45,28 @@ public class AdsManager : MonoBehaviour
 
 	private void RequestBanner()
 	{
+		DestroyBanner ();
 		string adUnitId = adMobBannerID;
 		// Create a 320x50 banner at the top of the screen.
-		this.bannerView = new BannerView(adUnitId, AdSize.Banner, AdPosition.Top);
+		bannerView = new BannerView(adUnitId, AdSize.Banner, AdPosition.Top);
 		// Create an empty ad request.
 		AdRequest request = new AdRequest.Builder().Build();
 		// Load the banner with the request.
-		this.bannerView.LoadAd(request);
+		bannerView.LoadAd(request);
 	}
 
 	private void RequestInterstitial()
 	{
+		if (interstitial != null) {
+			interstitial.Destroy ();
+		}
 		string adUnitId = adMobInterstitialID;
 		// Initialize an InterstitialAd.
-		this.interstitial = new InterstitialAd(adUnitId);
+		interstitial = new InterstitialAd(adUnitId);
 		// Create an empty ad request.
 		AdRequest request = new AdRequest.Builder().Build();
 		// Load the interstitial with the request.
-		this.interstitial.LoadAd(request);
+		interstitial.LoadAd(request);
 	}
 
 

@@ -71,10 +71,9 @@ public class GameManager : MonoBehaviour {
 
 	void ManageTime(){
 
-		maxtime -= Time.deltaTime;
-
-		// The countdown keeps running after the level ends, but the label stops updating.
+		// The countdown and its label stop when the level ends.
 		if (!isFinished) {
+			maxtime -= Time.deltaTime;
 			timeText.text = "Time: " + ((int)maxtime).ToString ();
 
 		}
@@ -132,8 +131,8 @@ public class GameManager : MonoBehaviour {
 
 		earningText.text = "Coins: " + coin.ToString ();
 
-		// Adds coins plus whole seconds left, read after the 2-second delay; for example, 15 coins
-		// with 30.7s left adds 45.
+		// Adds coins plus whole seconds left at the pass; for example, 15 coins with 30.7s left
+		// adds 45.
 		PlayerPrefs.SetInt ("Earning", PlayerPrefs.GetInt ("Earning") + (coin + (int)maxtime));
 
 		totalEarningText.text = "Total Earning: " + PlayerPrefs.GetInt ("Earning").ToString ();

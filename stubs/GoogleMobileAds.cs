@@ -35,6 +35,8 @@ namespace GoogleMobileAds.Api {
 
 		public void LoadAd (AdRequest request) => loaded++;
 
+		public void Destroy () {}
+
 		public void Show () {
 			shown++;
 			Console.WriteLine ("[interstitial ad shown]");

@@ -1,4 +1,4 @@
-// A test a job, through the example host's scenes; the engine's state is shared, so one class.
+// A test a job; the engine's state is shared, so one class.
 using GoogleMobileAds.Api;
 using UnityEngine;
 using UnityEngine.Advertisements;
@@ -50,12 +50,13 @@ public class JobTests {
 
 	[Fact]
 	public void LevelStarts () {
-		var (loaded, banners) = (InterstitialAd.loaded, BannerView.shown);
+		Program.Title ();
+		var (loaded, banners, removed) = (InterstitialAd.loaded, BannerView.shown, BannerView.removed);
 		Time.timeScale = 0;
 		var gm = Program.Level (3, 2, 10);
 		Assert.Equal (2, gm.totalTargets);
 		Assert.Equal (2, gm.progressBar.maxValue);
-		Assert.Equal ((loaded + 1, banners + 1), (InterstitialAd.loaded, BannerView.shown));
+		Assert.Equal ((loaded + 1, banners + 1, removed + 1), (InterstitialAd.loaded, BannerView.shown, BannerView.removed));
 		Assert.Equal (1, Time.timeScale);
 		gm.failedDialog.SetActive (true);
 		gm.passedDialog.SetActive (true);
@@ -102,11 +103,11 @@ public class JobTests {
 		Wait (1);
 		Assert.True (gm.passedDialog.activeSelf && gm.menuBgi.activeSelf);
 		Assert.Equal (ads + 1, InterstitialAd.shown + Advertisement.shown);
-		Assert.Equal (("Coins: 4", "Time Bonus: 7", "Total Earning: 16"), (gm.earningText.text, gm.timeBonusText.text, gm.totalEarningText.text));
-		Assert.Equal ((16, 3), (PlayerPrefs.GetInt ("Earning"), PlayerPrefs.GetInt ("LevelCompleted")));
+		Assert.Equal (("Coins: 4", "Time Bonus: 9", "Total Earning: 18"), (gm.earningText.text, gm.timeBonusText.text, gm.totalEarningText.text));
+		Assert.Equal ((18, 3), (PlayerPrefs.GetInt ("Earning"), PlayerPrefs.GetInt ("LevelCompleted")));
 		Wait (20);
 		Assert.False (gm.failedDialog.activeSelf);
-		Assert.Equal (16, PlayerPrefs.GetInt ("Earning"));
+		Assert.Equal (18, PlayerPrefs.GetInt ("Earning"));
 		PlayerPrefs.SetInt ("LevelCompleted", 7);
 		gm.LevelComplete ();
 		Assert.Equal (7, PlayerPrefs.GetInt ("LevelCompleted"));
@@ -196,10 +197,9 @@ public class JobTests {
 	[Fact]
 	public void AdCalls () {
 		var ads = new GameObject ("Ads", typeof (AdsManager)).GetComponent<AdsManager> ();
-		var (banners, removed, loaded, shown) = (BannerView.shown, BannerView.removed, InterstitialAd.loaded, InterstitialAd.shown);
-		ads.DestroyBanner ();
-		Assert.Equal (removed, BannerView.removed);
+		var (banners, loaded, shown) = (BannerView.shown, InterstitialAd.loaded, InterstitialAd.shown);
 		ads.ShowAdMobBaner ();
+		var removed = BannerView.removed;
 		ads.DestroyBanner ();
 		ads.LoadAdMobIntertitial ();
 		ads.showAdmobInterstitial ();
