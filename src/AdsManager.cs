@@ -46,9 +46,8 @@ public class AdsManager : MonoBehaviour
 	private void RequestBanner()
 	{
 		DestroyBanner ();
-		string adUnitId = adMobBannerID;
 		// Create a 320x50 banner at the top of the screen.
-		bannerView = new BannerView(adUnitId, AdSize.Banner, AdPosition.Top);
+		bannerView = new BannerView(adMobBannerID, AdSize.Banner, AdPosition.Top);
 		// Create an empty ad request.
 		AdRequest request = new AdRequest.Builder().Build();
 		// Load the banner with the request.
@@ -60,9 +59,8 @@ public class AdsManager : MonoBehaviour
 		if (interstitial != null) {
 			interstitial.Destroy ();
 		}
-		string adUnitId = adMobInterstitialID;
 		// Initialize an InterstitialAd.
-		interstitial = new InterstitialAd(adUnitId);
+		interstitial = new InterstitialAd(adMobInterstitialID);
 		// Create an empty ad request.
 		AdRequest request = new AdRequest.Builder().Build();
 		// Load the interstitial with the request.
