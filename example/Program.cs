@@ -64,6 +64,12 @@ public static class Program {
 		}
 	}
 
+	public static void Wait (int frames) {
+		for (; frames > 0; frames--) {
+			Engine.Step (1);
+		}
+	}
+
 	// What the screen shows: the active objects with their label texts.
 	static void Show () {
 		foreach (var g in Engine.objects.Where (g => g.activeSelf)) {
@@ -94,11 +100,7 @@ public static class Program {
 				break;
 			case "start": gm?.StartLevel (); break;
 			case "drive": Drive (int.Parse (w[1])); break;
-			case "wait":
-				for (int i = int.Parse (w[1]); i > 0; i--) {
-					Engine.Step (1);
-				}
-				break;
+			case "wait": Wait (int.Parse (w[1])); break;
 			case "pause": gm?.PauseLevel (); break;
 			case "resume": gm?.ResumeLevel (); break;
 			case "restart": gm?.RestartLevel (); break;

@@ -8,12 +8,6 @@ using Xunit;
 public class JobTests {
 	static GameObject Get (string name) => Engine.objects.Find (g => g.name == name);
 
-	static void Wait (int frames) {
-		for (; frames > 0; frames--) {
-			Engine.Step (1);
-		}
-	}
-
 	[Fact]
 	public void TitleMenuShowsBanner () {
 		var shown = BannerView.shown;
@@ -98,14 +92,14 @@ public class JobTests {
 		var gm = Program.Level (3, 1, 10);
 		gm.coin = 4;
 		Program.Drive (0);
-		Wait (2);
+		Program.Wait (2);
 		Assert.False (gm.passedDialog.activeSelf);
-		Wait (1);
+		Program.Wait (1);
 		Assert.True (gm.passedDialog.activeSelf && gm.menuBgi.activeSelf);
 		Assert.Equal (ads + 1, InterstitialAd.shown + Advertisement.shown);
 		Assert.Equal (("Coins: 4", "Time Bonus: 9", "Total Earning: 18"), (gm.earningText.text, gm.timeBonusText.text, gm.totalEarningText.text));
 		Assert.Equal ((18, 3), (PlayerPrefs.GetInt ("Earning"), PlayerPrefs.GetInt ("LevelCompleted")));
-		Wait (20);
+		Program.Wait (20);
 		Assert.False (gm.failedDialog.activeSelf);
 		Assert.Equal (18, PlayerPrefs.GetInt ("Earning"));
 		PlayerPrefs.SetInt ("LevelCompleted", 7);
@@ -117,13 +111,13 @@ public class JobTests {
 	public void LevelFailedOnce () {
 		var shown = InterstitialAd.shown;
 		var gm = Program.Level (3, 1, 2);
-		Wait (3);
+		Program.Wait (3);
 		Assert.False (gm.failedDialog.activeSelf);
-		Wait (1);
+		Program.Wait (1);
 		Assert.True (gm.failedDialog.activeSelf && gm.menuBgi.activeSelf);
 		Assert.Equal (shown + 1, InterstitialAd.shown);
 		Program.Drive (0);
-		Wait (5);
+		Program.Wait (5);
 		Assert.False (gm.passedDialog.activeSelf);
 		Assert.Equal (shown + 1, InterstitialAd.shown);
 	}
@@ -132,11 +126,11 @@ public class JobTests {
 	public void PauseHoldsTheClock () {
 		var gm = Program.Level (3, 1, 10);
 		gm.PauseLevel ();
-		Wait (3);
+		Program.Wait (3);
 		Assert.Equal ((10, 0), (gm.maxtime, Time.timeScale));
 		Assert.True (gm.pauseDialog.activeSelf);
 		gm.ResumeLevel ();
-		Wait (1);
+		Program.Wait (1);
 		Assert.Equal (9, gm.maxtime);
 		Assert.False (gm.pauseDialog.activeSelf);
 	}
